@@ -85,7 +85,6 @@ namespace Cdbc.Common.Example
             var iv = CdbcUtils.CreateIV(key, userId);
 
             var serviceInfo = serviceInfoBytes.DeserializerBytes<ServiceInfoCommunicator>(true, true, key, iv);
-            var command = commandBytes.DeserializerBytes<CommandCommunicator>(true, true, key, iv);
             var errMsg = string.Empty;
 
             if (!CdbcUtils.VerifyOneTimePassword(serviceInfo.UserId, serviceInfo.ConnectUTCTime, serviceInfo.AccessTokenUser, ref errMsg))
@@ -94,6 +93,8 @@ namespace Cdbc.Common.Example
                 reply = CdbcException.GetMessgae(CdbcException.CODE_One_Time_Password_Expired, CdbcException.MSG_One_Time_Password_Expired).SerializerBytes(true, true, key, iv);
                 return false;
             }
+
+            var command = commandBytes.DeserializerBytes<CommandCommunicator>(true, true, key, iv);
 
             Console.WriteLine("back end: {0} runs \"{1}\" on {2} with parameter {3} = {4}", serviceInfo.UserId, command.CommandText, serviceInfo.DatabaseProduct, command.Parameters[0].ParameterName, command.Parameters[0].Value);
 
