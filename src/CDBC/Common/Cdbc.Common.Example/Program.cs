@@ -85,9 +85,8 @@ namespace Cdbc.Common.Example
             var iv = CdbcUtils.CreateIV(key, userId);
 
             var serviceInfo = serviceInfoBytes.DeserializerBytes<ServiceInfoCommunicator>(true, true, key, iv);
-            var errMsg = string.Empty;
 
-            if (!CdbcUtils.VerifyOneTimePassword(serviceInfo.UserId, serviceInfo.ConnectUTCTime, serviceInfo.AccessTokenUser, ref errMsg))
+            if (!CdbcUtils.VerifyOneTimePassword(serviceInfo.UserId, serviceInfo.ConnectUTCTime, serviceInfo.AccessTokenUser))
             {
                 Console.WriteLine("back end: one-time password of {0} refused", serviceInfo.UserId);
                 reply = CdbcException.GetMessgae(CdbcException.CODE_One_Time_Password_Expired, CdbcException.MSG_One_Time_Password_Expired).SerializerBytes(true, true, key, iv);
