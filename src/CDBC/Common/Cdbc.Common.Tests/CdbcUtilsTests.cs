@@ -2,6 +2,8 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text;
 using Cdbc.Common.Data.Client;
 using Cdbc.Common.Data.Type;
 using Cdbc.Common.Utils;
@@ -25,7 +27,7 @@ namespace Cdbc.Common.Tests
         static readonly byte[] IV = CdbcUtils.CreateIV(Key, "2026-01-01T12:00:00Z");
 
         /// <summary>
-        /// 一次性密码在前后一个步长内对同一密钥有效，对其他密钥或三个步长之后无效
+        /// 一次性密码在前后一个步长内对同一密钥有效，对其他密钥、三个步长之后或位数不足时无效
         /// </summary>
         [Fact]
         public void OneTimePasswordVerifiesWithinOneStepForItsKeyOnly()
@@ -38,11 +40,12 @@ namespace Cdbc.Common.Tests
             Assert.True(CdbcUtils.VerifyOneTimePassword("user01", time.AddSeconds(-30), password));
             Assert.False(CdbcUtils.VerifyOneTimePassword("user02", time, password));
             Assert.False(CdbcUtils.VerifyOneTimePassword("user01", time.AddSeconds(90), password));
+            Assert.DoesNotContain(Enumerable.Range(0, 10), digit => CdbcUtils.VerifyOneTimePassword("user01", time, digit.ToString()));
             Assert.Equal(string.Empty, errMsg);
         }
 
         /// <summary>
-        /// 空密码校验失败并给出错误信息
+        /// 空密码校验失败，无密码时并给出错误信息
         /// </summary>
         [Fact]
         public void EmptyPasswordFailsWithErrMsg()
@@ -50,11 +53,12 @@ namespace Cdbc.Common.Tests
             var errMsg = string.Empty;
 
             Assert.False(CdbcUtils.VerifyOneTimePassword(Key, DateTime.UtcNow, string.Empty, ref errMsg));
+            Assert.False(CdbcUtils.VerifyOneTimePassword(Key, DateTime.UtcNow, null, ref errMsg));
             Assert.NotEmpty(errMsg);
         }
 
         /// <summary>
-        /// DataAdapterCommunicator 经压缩加密往返后不变，换密钥则无法解密
+        /// DataAdapterCommunicator 经压缩加密往返后不变，换密钥则无法解密；密钥以配置的共享密钥补齐；通讯之外的类型不被反序列化
         /// </summary>
         [Fact]
         public void DataAdapterCommunicatorSurvivesCompressedEncryptedRoundTrip()
@@ -81,6 +85,8 @@ namespace Cdbc.Common.Tests
             Assert.Equal(7, back.SelectCommand.Parameters[0].Value);
             Assert.Equal("Scott", back.dataSetPara.Tables["EMP"].Rows[0]["NAME"]);
             Assert.ThrowsAny<Exception>(() => bytes.DeserializerBytes<DataAdapterCommunicator>(true, true, CdbcUtils.GetAesKeyFromString("user02"), IV));
+            Assert.Equal(Encoding.UTF8.GetBytes("user01shared-key"), Key);
+            Assert.Throws<SerializationException>(() => new Uri("http://localhost/").SerializerBytes().DeserializerBytes<Uri>());
         }
 
         /// <summary>

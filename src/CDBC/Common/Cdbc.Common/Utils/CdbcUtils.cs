@@ -101,7 +101,7 @@ namespace Cdbc.Common.Utils
         {
             try
             {
-                var totp = new Totp(secretKey, OneTimePasswordStep, OtpHashMode.Sha1, password.Length);
+                var totp = new Totp(secretKey, OneTimePasswordStep, OtpHashMode.Sha1, OneTimePasswordSize);
 
                 var window = new VerificationWindow(1, 1);
 
@@ -193,6 +193,8 @@ namespace Cdbc.Common.Utils
             using (MemoryStream stream = new MemoryStream(srcTemp))
             {
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+
+                bf.Binder = new CommunicatorBinder();
 
                 result = (T)bf.Deserialize(stream);
             }
@@ -372,9 +374,39 @@ namespace Cdbc.Common.Utils
         /// </summary>
         public static byte[] GetAesKeyFromString(string AesKeyStr)
         {
-            AesKeyStr += "SECRET_PLACEHOLDER";
+            AesKeyStr += System.Configuration.ConfigurationManager.AppSettings["CdbcSharedKey"] ?? "SECRET_PLACEHOLDER";
 
             return Encoding.UTF8.GetBytes(AesKeyStr.Substring(0, PskLength));
+        }
+
+        /// <summary>
+        /// 反序列化时只绑定通讯中出现的类型：Cdbc.Common自身的类型、System.Data中的数据集、数据表与枚举，以及它们所含的基本类型与集合
+        /// </summary>
+        sealed class CommunicatorBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            /// <summary>
+            /// 通讯中出现的mscorlib类型（UnitySerializationHolder承载DBNull与列的数据类型）
+            /// </summary>
+            static readonly Type[] CoreTypes = { typeof(string), typeof(decimal), typeof(DateTime), typeof(TimeSpan), typeof(DateTimeOffset), typeof(Guid), typeof(Version), typeof(DBNull), typeof(System.Collections.ArrayList), typeof(System.Collections.BitArray), typeof(System.Collections.Hashtable), Type.GetType("System.UnitySerializationHolder") };
+
+            /// <summary>
+            /// 绑定类型，不在通讯类型之列时抛出SerializationException
+            /// </summary>
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                var type = Type.GetType(typeName + ", " + assemblyName, true);
+
+                var element = type;
+
+                while (element.IsArray)
+                    element = element.GetElementType();
+
+                if (element.Assembly == typeof(CdbcUtils).Assembly || element.IsPrimitive || Array.IndexOf(CoreTypes, element) >= 0
+                    || element.Assembly == typeof(DataSet).Assembly && element.Namespace == "System.Data")
+                    return type;
+
+                throw new System.Runtime.Serialization.SerializationException("Type is not allowed in a CDBC message: " + typeName);
+            }
         }
     }
 }
