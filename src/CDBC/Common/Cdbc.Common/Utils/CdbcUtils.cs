@@ -380,14 +380,14 @@ namespace Cdbc.Common.Utils
         }
 
         /// <summary>
-        /// 反序列化时只绑定通讯中出现的类型：Cdbc.Common自身的类型、System.Data中的数据集、数据表与枚举，以及它们所含的基本类型与集合
+        /// 反序列化时只绑定通讯中出现的类型：Cdbc.Common自身的类型、System.Data命名空间中的类型（数据集、数据表与枚举等），以及它们所含的基本类型与集合，包括这些类型的数组与可空类型
         /// </summary>
         sealed class CommunicatorBinder : System.Runtime.Serialization.SerializationBinder
         {
             /// <summary>
             /// 通讯中出现的mscorlib类型（UnitySerializationHolder承载DBNull与列的数据类型）
             /// </summary>
-            static readonly Type[] CoreTypes = { typeof(string), typeof(decimal), typeof(DateTime), typeof(TimeSpan), typeof(DateTimeOffset), typeof(Guid), typeof(Version), typeof(DBNull), typeof(System.Collections.ArrayList), typeof(System.Collections.BitArray), typeof(System.Collections.Hashtable), Type.GetType("System.UnitySerializationHolder") };
+            static readonly Type[] CoreTypes = { typeof(object), typeof(string), typeof(decimal), typeof(DateTime), typeof(TimeSpan), typeof(DateTimeOffset), typeof(Guid), typeof(Version), typeof(DBNull), typeof(System.Collections.ArrayList), typeof(System.Collections.BitArray), typeof(System.Collections.Hashtable), Type.GetType("System.UnitySerializationHolder") };
 
             /// <summary>
             /// 绑定类型，不在通讯类型之列时抛出SerializationException
@@ -400,6 +400,8 @@ namespace Cdbc.Common.Utils
 
                 while (element.IsArray)
                     element = element.GetElementType();
+
+                element = Nullable.GetUnderlyingType(element) ?? element;
 
                 if (element.Assembly == typeof(CdbcUtils).Assembly || element.IsPrimitive || Array.IndexOf(CoreTypes, element) >= 0
                     || element.Assembly == typeof(DataSet).Assembly && element.Namespace == "System.Data")
