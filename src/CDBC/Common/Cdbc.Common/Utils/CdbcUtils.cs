@@ -85,10 +85,9 @@ namespace Cdbc.Common.Utils
         /// <param name="password">一次性密码OTP</param>
         public static bool VerifyOneTimePassword(string secretKeyStr, DateTime timestamp, string password)
         {
-            var secretKey = GetAesKeyFromString(secretKeyStr);
             var errMsg = string.Empty;
 
-            return VerifyOneTimePassword(secretKey, timestamp, password, ref errMsg);
+            return VerifyOneTimePassword(GetAesKeyFromString(secretKeyStr), timestamp, password, ref errMsg);
         }
 
         /// <summary>
