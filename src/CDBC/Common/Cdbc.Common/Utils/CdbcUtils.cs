@@ -104,9 +104,7 @@ namespace Cdbc.Common.Utils
 
                 var window = new VerificationWindow(1, 1);
 
-                long timeStepMatched;
-
-                return totp.VerifyTotp(timestamp, password, out timeStepMatched, window);
+                return totp.VerifyTotp(timestamp, password, out _, window);
             }
             catch (Exception ex)
             {
